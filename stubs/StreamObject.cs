@@ -89,6 +89,7 @@ namespace Dot.StreamObject
 	{
 		private SqliteConnection _Connection;
 		private SqliteTransaction _Transaction;
+		private List<SqliteCommand> _Commands = new List<SqliteCommand>();
 
 		public StreamContext(string DbName)
 		{
@@ -117,6 +118,7 @@ namespace Dot.StreamObject
 		public void Close()
 		{
 			RollBack();
+			_Commands.ForEach(c => c.Dispose());
 			_Connection.Close();
 		}
 
@@ -125,6 +127,7 @@ namespace Dot.StreamObject
 			SqliteCommand objCommand = _Connection.CreateCommand();
 			objCommand.Transaction = _Transaction;
 			objCommand.CommandText = sql;
+			_Commands.Add(objCommand);
 			for (int i = 0; i < args.Length; i++)
 			{
 				objCommand.Parameters.Add(new SqliteParameter("@p" + i, args[i]));

@@ -310,6 +310,7 @@ namespace Ixlelin.Framework.UI
 				objTextWriter.Write("</table>\n");
 			}
 			objTextWriter.Write("</form>\n</body></html>\n");
+			Trans.Close();
 		}
 	}
 }

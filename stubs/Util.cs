@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using System.Web;
 using Dot.StreamObject;
@@ -122,13 +121,10 @@ namespace Ixlelin.Framework.Util
 			return HttpContext.Current.Request[name] ?? "";
 		}
 
-		// appSettings DbName, with ~ resolved at the site root
-		public static string DbName()
-		{
-			string strDbName = ConfigurationManager.AppSettings["DbName"] ?? "";
-			if (!strDbName.StartsWith("~")) return strDbName;
-			return Path.Combine(HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory, strDbName.TrimStart('~', '/'));
-		}
+		// appSettings DbName with ~ resolved at the site root, read once: the web configuration can't be read outside the host
+		private static readonly string _DbName = (ConfigurationManager.AppSettings["DbName"] ?? "").Replace("~", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'));
+
+		public static string DbName() { return _DbName; }
 	}
 
 	public class ZZTrace
