@@ -12,6 +12,7 @@ namespace Ixlelin.UserPanel.Tests
 	public class ScreenTest
 	{
 		protected string DbName;
+		private StreamContext _Trans;
 
 		[SetUp]
 		public void NewDatabase()
@@ -20,6 +21,13 @@ namespace Ixlelin.UserPanel.Tests
 			foreach (string strFile in new[] { DbName, DbName + "-wal", DbName + "-shm" }) File.Delete(strFile);
 			string strRoot = TestContext.CurrentContext.TestDirectory + "/../../../../";
 			Sql(File.ReadAllText(strRoot + "stubs/framework.sql") + File.ReadAllText(strRoot + "src/UID02143A.sql"));
+		}
+
+		[TearDown]
+		public void CloseModel()
+		{
+			if (_Trans != null) _Trans.Close();
+			_Trans = null;
 		}
 
 		protected string Sql(string sql)
@@ -52,7 +60,7 @@ namespace Ixlelin.UserPanel.Tests
 		protected UID02143AM Model(string logon)
 		{
 			UID02143AM objModel = new UID02143AM();
-			objModel.Trans = new StreamContext(DbName);
+			objModel.Trans = _Trans = new StreamContext(DbName);
 			objModel.ZZLOGON_ID = logon;
 			objModel.Initialize();
 			return objModel;
