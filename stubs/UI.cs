@@ -180,7 +180,11 @@ namespace Ixlelin.Framework.UI
 		public VContexts VIEW_STATUS = new VContexts();
 		public Wxf Wxf = new Wxf();
 
-		public void OnInit(HttpContext objHttpContext) { }
+		public void OnInit(HttpContext objHttpContext)
+		{
+			ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
+			ZZLOGON_ID = XLiveManagement.getInstance()[ZZLiveBlock].getValue("LOGON_ID");
+		}
 
 		public void AddSimpleWhereClause(string TABLE_NAME, string COLUMN_NAME, string value)
 		{
@@ -193,6 +197,9 @@ namespace Ixlelin.Framework.UI
 
 		public void Process()
 		{
+			ZZDocsPermission objDocsPermission = new ZZDocsPermission();
+			objDocsPermission.Trans = Trans;
+			if (!objDocsPermission.AccessRight(UID_CODE, ZZLOGON_ID, "ACCESS")) return;
 			ZZSQLStatement objStatement = new ZZSQLStatement();
 			objStatement.Trans = Trans;
 			objStatement.UID_CODE = UID_CODE;

@@ -39,6 +39,7 @@ namespace Ixlelin.UserPanel.Tests
 			StringAssert.Contains("NotDeleteRight", Page("ZZLiveBlock=VIEW&ZZEventArgs=DELETE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20260301"));
 			Assert.That(Field(Page("ZZLiveBlock=VIEW&ZZEventArgs=FIRST"), "Txt_CCYRTBH_CCY_CODE"), Is.EqualTo("EUR"));
 			StringAssert.Contains("NotAccessRight", Page("ZZLiveBlock=NOBODY&ZZEventArgs=FIRST"));
+			StringAssert.DoesNotContain("ZZEventArgs=PICKUP", Page("ZZLiveBlock=NOBODY&ZZEventArgs=FIRST"));
 			Assert.That(Sql("SELECT COUNT(*) || SUM(XCHG_RATE) FROM CCYRTBH"), Is.EqualTo("39.1891"));
 		}
 
