@@ -38,8 +38,9 @@ namespace Ixlelin.UserPanel.Tests
 			StringAssert.Contains("NotUpdateRight", Page("ZZLiveBlock=VIEW&ZZEventArgs=UPDATE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20260301&Txt_CCYRTBH_START_DATE=2026-03-01&Txt_CCYRTBH_XCHG_RATE=9"));
 			StringAssert.Contains("NotDeleteRight", Page("ZZLiveBlock=VIEW&ZZEventArgs=DELETE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20260301"));
 			Assert.That(Field(Page("ZZLiveBlock=VIEW&ZZEventArgs=FIRST"), "Txt_CCYRTBH_CCY_CODE"), Is.EqualTo("EUR"));
-			StringAssert.Contains("NotAccessRight", Page("ZZLiveBlock=NOBODY&ZZEventArgs=FIRST"));
-			StringAssert.DoesNotContain("ZZEventArgs=PICKUP", Page("ZZLiveBlock=NOBODY&ZZEventArgs=FIRST"));
+			string strNobody = Page("ZZLiveBlock=NOBODY&ZZEventArgs=FIRST");
+			StringAssert.Contains("NotAccessRight", strNobody);
+			StringAssert.DoesNotContain("ZZEventArgs=PICKUP", strNobody);
 			Assert.That(Sql("SELECT COUNT(*) || SUM(XCHG_RATE) FROM CCYRTBH"), Is.EqualTo("39.1891"));
 		}
 
