@@ -218,7 +218,7 @@ namespace Ixlelin.UserPanel
 			
 			QueryRows objrs = new QueryRows(Trans);
 			objrs.CommandText = objZZQLite.SQLStatement;
-			objrs.Top = 10;
+			objrs.Top = objEventArgs.Top + NextKey;
 			objrs.Open();
 			
 			Wxf objWxf = new Wxf();
@@ -410,7 +410,7 @@ namespace Ixlelin.UserPanel
 				#region Default Condition
 					_DataPermission.AccessCondition(objCondition);
 					// WHERE CLAUSE
-					if  (!Util.IsNullOrEmpty(_Entity.CCY_CODE))
+					if  (!Util.IsNullOrEmpty(_Entity.CCY_CODE) && objEventArgs.UDEF_CODE != "NEXT" && objEventArgs.UDEF_CODE != "PREV")
 					{
 						objCondition.Equals("CCY_CODE", _Entity.CCY_CODE);
 					}
@@ -665,6 +665,7 @@ namespace Ixlelin.UserPanel
 			// Where Clause
 			objCondition.Equals("CCY_CODE", _Entity.CCY_CODE);
 					objCondition.Equals("START_CODE", _Entity.START_CODE);
+			_DataPermission.TABLE_NAME = "CCYRTBH";
 			_DataPermission.UpdateCondition(objCondition);
 			EntityObject _objEntity = Trans.RetrieveEntity(objRetrieveEntity);
 			if (_objEntity != null)

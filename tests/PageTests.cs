@@ -15,8 +15,10 @@ namespace Ixlelin.UserPanel.Tests
 		[Test]
 		public void OpenShowsFormToolbarLookupAndRates()
 		{
+			Sql("INSERT INTO ZZCDF (UID_CODE, CDF_CODE, CDF_TP_CODE) VALUES ('UID02143A', 'ACTIVE', 'L')");
 			string strPage = Page("ZZLiveBlock=DEMO");
 			Assert.That(Field(strPage, "Txt_CCYRTBH_CCY_CODE"), Is.EqualTo(""));
+			StringAssert.Contains("type=\"checkbox\" name=\"Txt_CDF_ACTIVE\"", strPage);
 			StringAssert.Contains("ZZEventArgs=ADDNEW", strPage);
 			Assert.That(Field(strPage, "Txt_Quick_Field"), Is.EqualTo("ZZLOOKUP_ANY_COLUMN"));
 			Assert.That(Rows(strPage), Is.EqualTo(3));
@@ -106,6 +108,8 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.That(Field(strPage, "Txt_CCYRTBH_XCHG_RATE"), Is.EqualTo("4.5"));
 			Assert.That(Sql("SELECT XCHG_RATE || ZCHG_USER FROM CCYRTBH WHERE CCY_CODE = 'USD'"), Is.EqualTo("4.5ADMIN"));
 			StringAssert.Contains("CCY_CODE: DataNotFd", Page(DEMO + "ZZEventArgs=UPDATE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20990101&Txt_CCYRTBH_START_DATE=2099-01-01&Txt_CCYRTBH_XCHG_RATE=1"));
+			Sql("CREATE TRIGGER FROZEN BEFORE UPDATE ON CCYRTBH BEGIN SELECT RAISE(ABORT, 'rates are frozen'); END");
+			StringAssert.Contains("rates are frozen", Page(DEMO + "ZZEventArgs=UPDATE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20260301&Txt_CCYRTBH_START_DATE=2026-03-01&Txt_CCYRTBH_XCHG_RATE=5"));
 		}
 
 		[Test]

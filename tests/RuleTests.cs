@@ -51,6 +51,7 @@ namespace Ixlelin.UserPanel.Tests
 			StringAssert.Contains("\"Txt_CCYRTBH_USECURITY_CODE1\">HQ<", Page("ZZLiveBlock=DEMO&ZZEventArgs=ADDNEW&Txt_CCYRTBH_CCY_CODE=MYR&Txt_CCYRTBH_START_DATE=2026-04-01&Txt_CCYRTBH_XCHG_RATE=1"));
 			Assert.That(Sql("SELECT ZADD_USER || ZSECURITY_CODE1 || ZSECURITY_RIGHT FROM CCYRTBH WHERE CCY_CODE = 'MYR'"), Is.EqualTo("ADMINHQ70"));
 			Assert.That(Retrieve("FIRST", "").CCY_CODE, Is.EqualTo("MYR"));
+			StringAssert.Contains("CCY_CODE: DataNotFd", Page("ZZLiveBlock=DEMO&ZZEventArgs=UPDATE&Txt_CCYRTBH_CCY_CODE=USD&Txt_CCYRTBH_START_CODE=20260301&Txt_CCYRTBH_START_DATE=2026-03-01&Txt_CCYRTBH_XCHG_RATE=9"));
 			Assert.That(Retrieve("LOOKUP", "", "CCY_CODE", "EUR").DATA_STATUS_CODE, Is.EqualTo("Unproven"));
 		}
 
@@ -75,6 +76,7 @@ namespace Ixlelin.UserPanel.Tests
 		public void EndsOfTheListAreReported()
 		{
 			Assert.That(Retrieve("NEXT", "USD").Exceptions[0].Logistic, Is.EqualTo("DataEOF"));
+			Assert.That(Retrieve("NEXT", "EUR").CCY_CODE, Is.EqualTo("JPY"));
 			Sql("DELETE FROM CCYRTBH");
 			Assert.That(Retrieve("LAST", "").Exceptions[0].Logistic, Is.EqualTo("DataBlank"));
 			Assert.That(Retrieve("CANCEL", "").DATA_STATUS_CODE, Is.EqualTo("Verified"));
@@ -104,7 +106,7 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.That(Search(5, ";CCYRTBH.CCY_CODE;CCYRTBH.START_CODE", "20260201")[0]["CCY_CODE"], Is.EqualTo("JPY"));
 			Assert.That(Search(1, "", "").Count, Is.EqualTo(2));
 			Sql("WITH RECURSIVE N(I) AS (SELECT 1 UNION ALL SELECT I + 1 FROM N WHERE I < 20) INSERT INTO CCYRTBH (CCY_CODE, START_CODE) SELECT 'MYR', 20250000 + I FROM N");
-			Assert.That(Search(30, "", "").Count, Is.EqualTo(10));
+			Assert.That(Search(15, "", "").Count, Is.EqualTo(16));
 			Assert.That(System.Text.RegularExpressions.Regex.Matches(Page("ZZLiveBlock=DEMO"), "ZZEventArgs=PICKUP").Count, Is.EqualTo(15));
 		}
 	}

@@ -217,6 +217,7 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception ex)
             {
+                _UID02143AV.Exceptions.Add(new LogisticException("UID02143A", ex.Message, ""));
                 ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {

@@ -431,10 +431,10 @@ namespace Ixlelin.UserPanel
                }
                else
                {
-                   if (_VContexts.getValue("CDF_CODE") == "L")
+                   if (_VContexts.getValue("CDF_TP_CODE") == "L")
                    { _ZZComponent = new WebCheckBox();
                    }
-                   else if (_VContexts.getValue("CDF_CODE") == "N")
+                   else if (_VContexts.getValue("CDF_TP_CODE") == "N")
                    { 
                        _ZZComponent = new WebFloatBox();                       
                    }
