@@ -107,11 +107,11 @@ namespace Ixlelin.UserPanel
 				}
 				else
 				{
-					CCYRTBMEntity objCCYRTBM_11F0M = (CCYRTBMEntity) objEntityContainer[0];
+					CCYRTBMEntity objCCYRTBM = (CCYRTBMEntity) objEntityContainer[0];
 
-					if (objCCYRTBM_11F0M.Verified)
+					if (objCCYRTBM.Verified)
 					{
-						_Entity.CCY_CODE = objCCYRTBM_11F0M.CCY_CODE;
+						_Entity.CCY_CODE = objCCYRTBM.CCY_CODE;
 					}
 					else
 					{
@@ -166,12 +166,12 @@ namespace Ixlelin.UserPanel
 
 				if (objEntityContainer.Count > 0)
 				{
-					CCYRTBMEntity objCCYRTBM_112M = (CCYRTBMEntity) objEntityContainer[0];
+					CCYRTBMEntity objCCYRTBM = (CCYRTBMEntity) objEntityContainer[0];
 
-					if (objCCYRTBM_112M.Verified)
+					if (objCCYRTBM.Verified)
 					{
-						_Entity.CCY_CODE = objCCYRTBM_112M.CCY_CODE;
-						_Entity.CCY_NAME01 = objCCYRTBM_112M.CCY_NAME01;
+						_Entity.CCY_CODE = objCCYRTBM.CCY_CODE;
+						_Entity.CCY_NAME01 = objCCYRTBM.CCY_NAME01;
 					}
 				}
 				else
@@ -453,24 +453,24 @@ namespace Ixlelin.UserPanel
 				}
 				else
 				{
-					CCYRTBHEntity objCCYRTBH_111O = objEntitys[0];
+					CCYRTBHEntity objCCYRTBH = objEntitys[0];
 					ZZTrace.IXLELIN_DEBUG_LOG = true;
-					_Entity.CCY_CODE = objCCYRTBH_111O.CCY_CODE;
-					_Entity.START_CODE = objCCYRTBH_111O.START_CODE;
+					_Entity.CCY_CODE = objCCYRTBH.CCY_CODE;
+					_Entity.START_CODE = objCCYRTBH.START_CODE;
 					// DateTime Handling
-					_Entity.START_DATE = objCCYRTBH_111O.START_DATE;
-					_Entity.XCHG_RATE = objCCYRTBH_111O.XCHG_RATE;
+					_Entity.START_DATE = objCCYRTBH.START_DATE;
+					_Entity.XCHG_RATE = objCCYRTBH.XCHG_RATE;
 					
-					_Entity.UZADD_DATE = _Convert.ToDateTimeString(objCCYRTBH_111O.ZADD_DATE); 
-					_Entity.UZADD_USER = objCCYRTBH_111O.ZADD_USER;
-					_Entity.UZCHG_DATE = _Convert.ToDateTimeString(objCCYRTBH_111O.ZCHG_DATE); 
-					_Entity.UZCHG_USER = objCCYRTBH_111O.ZCHG_USER;
-					_Entity.USECURITY_CODE1 = objCCYRTBH_111O.ZSECURITY_CODE1; 
-					_Entity.USECURITY_CODE2 = objCCYRTBH_111O.ZSECURITY_CODE2; 
-					_Entity.USECURITY_CODE3 = objCCYRTBH_111O.ZSECURITY_CODE3; 
-					_Entity.USECURITY_CODE4 = objCCYRTBH_111O.ZSECURITY_CODE4; 
-					_Entity.USECURITY_CODE5 = objCCYRTBH_111O.ZSECURITY_CODE5; 
-					_Entity.USECURITY_CODE6 = objCCYRTBH_111O.ZSECURITY_CODE6; 
+					_Entity.UZADD_DATE = _Convert.ToDateTimeString(objCCYRTBH.ZADD_DATE); 
+					_Entity.UZADD_USER = objCCYRTBH.ZADD_USER;
+					_Entity.UZCHG_DATE = _Convert.ToDateTimeString(objCCYRTBH.ZCHG_DATE); 
+					_Entity.UZCHG_USER = objCCYRTBH.ZCHG_USER;
+					_Entity.USECURITY_CODE1 = objCCYRTBH.ZSECURITY_CODE1; 
+					_Entity.USECURITY_CODE2 = objCCYRTBH.ZSECURITY_CODE2; 
+					_Entity.USECURITY_CODE3 = objCCYRTBH.ZSECURITY_CODE3; 
+					_Entity.USECURITY_CODE4 = objCCYRTBH.ZSECURITY_CODE4; 
+					_Entity.USECURITY_CODE5 = objCCYRTBH.ZSECURITY_CODE5; 
+					_Entity.USECURITY_CODE6 = objCCYRTBH.ZSECURITY_CODE6; 
 
 				
 
@@ -496,12 +496,12 @@ namespace Ixlelin.UserPanel
 
 						if (objEntityContainer.Count > 0)
 						{
-							CCYRTBMEntity objCCYRTBM_112M = (CCYRTBMEntity) objEntityContainer[0];
+							CCYRTBMEntity objCCYRTBM = (CCYRTBMEntity) objEntityContainer[0];
 
-							if (objCCYRTBM_112M.Verified)
+							if (objCCYRTBM.Verified)
 							{
-								_Entity.CCY_CODE = objCCYRTBM_112M.CCY_CODE;
-								_Entity.CCY_NAME01 = objCCYRTBM_112M.CCY_NAME01;
+								_Entity.CCY_CODE = objCCYRTBM.CCY_CODE;
+								_Entity.CCY_NAME01 = objCCYRTBM.CCY_NAME01;
 							}
 						}
 						else
@@ -609,12 +609,12 @@ namespace Ixlelin.UserPanel
 
 				if (objEntityContainer.Count > 0)
 				{
-					CCYRTBMEntity objCCYRTBM_113M = (CCYRTBMEntity) objEntityContainer[0];
+					CCYRTBMEntity objCCYRTBM = (CCYRTBMEntity) objEntityContainer[0];
 
-					if (objCCYRTBM_113M.Verified)
+					if (objCCYRTBM.Verified)
 					{
-						_Entity.CCY_CODE = objCCYRTBM_113M.CCY_CODE;
-						_Entity.CCY_NAME01 = objCCYRTBM_113M.CCY_NAME01;
+						_Entity.CCY_CODE = objCCYRTBM.CCY_CODE;
+						_Entity.CCY_NAME01 = objCCYRTBM.CCY_NAME01;
 					}
 				}
 				else
@@ -706,12 +706,12 @@ namespace Ixlelin.UserPanel
 
 						if (objEntityContainer.Count > 0)
 						{
-							CCYRTBMEntity objCCYRTBM_114M = (CCYRTBMEntity) objEntityContainer[0];
+							CCYRTBMEntity objCCYRTBM = (CCYRTBMEntity) objEntityContainer[0];
 
-							if (objCCYRTBM_114M.Verified)
+							if (objCCYRTBM.Verified)
 							{
-								_Entity.CCY_CODE = objCCYRTBM_114M.CCY_CODE;
-								_Entity.CCY_NAME01 = objCCYRTBM_114M.CCY_NAME01;
+								_Entity.CCY_CODE = objCCYRTBM.CCY_CODE;
+								_Entity.CCY_NAME01 = objCCYRTBM.CCY_NAME01;
 							}
 						}
 						else
