@@ -238,7 +238,6 @@ namespace Ixlelin.UserPanel
         {        
             _UID02143AV.OnInit(objHttpContext);
             DbName = _UID02143AV.DbName;
-            DbName = _UID02143AV.DbName;
             ZZEventArgs = _UID02143AV.ZZEventArgs;
             ZZVIEW_STATUS_CODE =  _UID02143AV.ZZVIEW_STATUS_CODE;
             _UID02143AM.ZZLOGON_ID =_UID02143AV.ZZLOGON_ID;

@@ -540,7 +540,6 @@ namespace Ixlelin.UserPanel
             objCCYRTBH_XUID_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
             objCCYRTBH_XUID_CODE.Text = UID_CODE; 
             oXForm.AuthObject(objCCYRTBH_XUID_CODE);
-            string  __Text   = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
             
             _XDepend.Process();
             oXForm.AddXDepend(_XDepend.Depends);
