@@ -802,7 +802,7 @@ namespace Ixlelin.UserPanel
 
 
 
-		public UID02143AE UserDefine (XEventArgs cMethod, UID02143AE _Entity)
+		public UID02143AE UserDefine (XEventArgs objEventArgs, UID02143AE _Entity)
 		{
 			return _Entity;
  		} // End of UserDefine
